@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[CreateAssetMenu]
+public class ColorOption : ScriptableObject {
+    public Color color;
+}
