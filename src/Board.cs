@@ -164,6 +164,10 @@ public class Board
                 {
                     //reset the entire tile
                     board[tile] = 0;
+
+                    //remove old won piece on the big tile and the won bit
+                    board[9] -= (int)GetBit(9, tile) * (int)POS[tile];
+                    board[9] -= (int)GetBit(9, 9) * (int)POS[9];
                 }
 
                 //if not, reset whatever was previously on the cell

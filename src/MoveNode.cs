@@ -423,6 +423,11 @@ public class MoveNode
 
                     continue;
 
+                //if the character is } after a move, put a space before it too
+                case '}' when pgn[i - 1] != ' ':
+                    pgn = pgn.Insert(i, " ");
+                    continue;
+
                 //if the character is # or + or . or }, put a space after it
                 case '#':
                 case '+':
