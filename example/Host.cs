@@ -45,7 +45,8 @@ public class Host
         GameObject managers = Root("Managers");
         managers.AddComponent<AppManager>().options = Options();
         managers.AddComponent<GameManager>();
-        managers.AddComponent<SceneManager>();
+        //Unity restores a serialized string that was left unset as empty
+        managers.AddComponent<SceneManager>().currentScene = "";
         managers.AddComponent<SpriteManager>();
         Send("Awake");
         Send("Start");

@@ -45,6 +45,9 @@ public class BoardButton : MonoBehaviour
     void OnDestroy() {
         GUIButton.UpdateBoard -= UpdatePiece;
         GUIButton.UpdateBoard -= UpdateHighlight;
+        //a pushed button has subscribed again with each move
+        Update = (System.Action) System.Delegate.RemoveAll(Update, (System.Action) UpdateHighlight);
+        Update -= tileHighlightManager.UpdateTileHighlight;
     }
 
     //Place a piece when button is pressed

@@ -10,6 +10,10 @@ public class BoardManager : MonoBehaviour
         GUIButton.UpdateBoard += UpdateBoard;
     }
 
+    void OnDestroy() {
+        GUIButton.UpdateBoard -= UpdateBoard;
+    }
+
     public void UpdateBoard(Sprite sprite) {
         if(wonBoard == null) {
             return;

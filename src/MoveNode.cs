@@ -406,7 +406,7 @@ public class MoveNode
     public static MoveNode ConvertPGN(string pgn)
     {
         //symbols are separated from the surrounding move strings
-        for (int i = 1; i < pgn.Length - 1; i++)
+        for (int i = 1; i < pgn.Length; i++)
         {
             switch (pgn[i])
             {
@@ -434,7 +434,7 @@ public class MoveNode
                 case '.':
                 case '}':
 
-                    if (pgn[i + 1] != ' ')
+                    if (i + 1 < pgn.Length && pgn[i + 1] != ' ')
                     {
                         pgn = pgn.Insert(i + 1, " ");
                     }
@@ -502,12 +502,12 @@ public class MoveNode
                         }
 
                         //if it's an open curly bracket
-                        if (moves[j][..1] == "{")
+                        if (moves[j].StartsWith('{'))
                         {
                             open++;
                         }
                         //if it's a closed curly bracket
-                        else if (moves[j][(moves[j].Length - 1)..] == "}")
+                        else if (moves[j].EndsWith('}'))
                         {
                             open--;
                         }
@@ -585,7 +585,7 @@ public class MoveNode
 
                             int indent = 0;
                             //if there's moves to add to the variant
-                            if (moves[j][..1] == "\n")
+                            if (moves[j].StartsWith('\n'))
                             {
                                 temp1 = moves[j][1..];
                                 for (int k = 0; k < temp1.Length; k++)

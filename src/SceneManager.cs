@@ -16,7 +16,7 @@ public class SceneManager : MonoBehaviour
         instance = this;
         DontDestroyOnLoad(this);
 
-        if(currentScene == null) {
+        if(string.IsNullOrEmpty(currentScene)) {
             currentScene = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
         }
     }

@@ -12,6 +12,10 @@ public class TileHighlightManager : MonoBehaviour
         GUIButton.UpdateBoard += UpdateTileHighlight;
     }
 
+    void OnDestroy() {
+        GUIButton.UpdateBoard -= UpdateTileHighlight;
+    }
+
     // Called every frame
     void Update() {
         //flash the valid move highlight

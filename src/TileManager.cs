@@ -11,6 +11,10 @@ public class TileManager : MonoBehaviour
         GUIButton.UpdateBoard += UpdateTile;
     }
 
+    void OnDestroy() {
+        GUIButton.UpdateBoard -= UpdateTile;
+    }
+
     public void UpdateTile(Sprite sprite) {
         if(wonTile == null) {
             return;

@@ -117,6 +117,14 @@ public class RulesTests : Fresh
         string printed = GameManager.instance.game.moves.PrintAllMoves();
         Assert.Equal("1. c:c tl { 2. tr c} 2. c", printed);
         Assert.Equal(printed, MoveNode.ConvertPGN(printed).PrintAllMoves());
+
+        //two spaces in a variation, and in a variation on its own line
+        Assert.Equal(printed, MoveNode.ConvertPGN(printed.Replace(" c}", "  c}")).PrintAllMoves());
+        Assert.NotNull(MoveNode.ConvertPGN("1. c:c \n\t1... te\n\t1... tr  2. c\n1... tl"));
+
+        //a text that ends with a new line, or with a variation
+        Assert.Equal(printed, MoveNode.ConvertPGN(printed + "\n").PrintAllMoves());
+        Assert.Equal("1. c:c tl 2. tr c", MoveNode.ConvertPGN("1. c:c tl { 2. tr c}").PrintAllMoves());
     }
 
     [Fact]

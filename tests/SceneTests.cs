@@ -155,5 +155,17 @@ public class SceneTests : Fresh
         Assert.Equal("scene: Board -> Settings", host.Command("scene Settings"));
         Assert.Equal("Settings", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.Equal("scene: Settings -> Board", host.Command("scene Board"));
+
+        //the board scene of the last visit is destroyed, and nothing played on the new one reaches it
+        Play(host, "4 5");
+        string left = host.Screen();
+        foreach (Component part in new Component[] { host.boardSet, host.background, host.movesList, host.back, host.next })
+        {
+            Object.Destroy(part.gameObject);
+        }
+        Host again = new();
+        Play(again, Game.Substring(4) + ",back,next");
+        Assert.Equal("X DEFAULT", again.wonBoard.sprite.name);
+        Assert.Equal(left, host.Screen());
     }
 }
