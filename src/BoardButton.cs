@@ -127,10 +127,10 @@ public class BoardButton : MonoBehaviour
             case GameManager.BoardState.BOARD_EDITOR:
                 //change the board pieces based on colors
                 GameManager.instance.board.SetPiece(coord[0], coord[1]);
-                int value = (int) GameManager.instance.board.editValue;
+                Board.BoardEdit value = GameManager.instance.board.editValue;
                 if(Input.GetKey(KeyCode.LeftControl)) {
-                    if(value == 1 || value == 2) {
-                        GameManager.instance.board.editValue = (Board.BoardEdit) (value == 1 ? 2 : 1);
+                    if(value == Board.BoardEdit.WHITE || value == Board.BoardEdit.BLACK) {
+                        GameManager.instance.board.editValue = value == Board.BoardEdit.WHITE ? Board.BoardEdit.BLACK : Board.BoardEdit.WHITE;
                         GameManager.instance.board.currentTile = GameManager.instance.board.IsTileFull(coord[1]) ? 9 : coord[1];
                     }
                 }
