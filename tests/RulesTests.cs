@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-//The rules that the jobs rest on, through the game's own classes.
+//The rules that the game rests on, through its own classes.
 public class RulesTests : Fresh
 {
     [Fact]

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-//One test a job, through the scenes as the example builds them.
+//Each feature of the game, through the scenes as the example builds them.
 public class SceneTests : Fresh
 {
     static readonly Color white = new(1f, 1f, 1f), black = new(0f, 0f, 0f), yellow = new(1f, 1f, 0f);
